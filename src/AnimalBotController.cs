@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class AnimalBotController : MonoBehaviour {
+
+	public int healthCurrent;
+	public int healthMax;
+}
