@@ -10,12 +10,9 @@ namespace UnityEngine {
 		public string name;
 
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) {
-			GameObject o = (GameObject)original;
-			GameObject g = new GameObject(o.name + "(Clone)");
-			g.tag = o.tag;
+			GameObject g = new GameObject(original.name + "(Clone)");
 			g.transform.position = position;
 			g.transform.rotation = rotation;
-			g.transform.localScale = o.transform.localScale;
 			return g;
 		}
 	}
@@ -46,7 +43,9 @@ namespace UnityEngine {
 
 		public T GetComponent<T>() where T : class {
 			foreach(Component c in components) {
-				if(c is T) return c as T;
+				if(c is T) {
+					return c as T;
+				}
 			}
 			return null;
 		}
@@ -75,7 +74,9 @@ namespace UnityEngine {
 
 		public T GetComponentInParent<T>() where T : class {
 			for(Transform t = transform; t != null; t = t.parent) {
-				if(t.GetComponent<T>() != null) return t.GetComponent<T>();
+				if(t.GetComponent<T>() != null) {
+					return t.GetComponent<T>();
+				}
 			}
 			return null;
 		}
@@ -83,7 +84,9 @@ namespace UnityEngine {
 		public T GetComponentInChildren<T>() where T : class {
 			T c = GetComponent<T>();
 			foreach(Transform t in transform.children) {
-				if(c == null) c = t.GetComponentInChildren<T>();
+				if(c == null) {
+					c = t.GetComponentInChildren<T>();
+				}
 			}
 			return c;
 		}
@@ -266,19 +269,33 @@ namespace UnityEngine {
 			for(int f = 0; f < count; f++) {
 				List<Component> all = new List<Component>();
 				foreach(GameObject g in GameObject.scene.ToArray()) {
-					if(g.activeSelf) all.AddRange(g.components);
+					if(g.activeSelf) {
+						all.AddRange(g.components);
+					}
 				}
 				foreach(Component c in all) {
-					if(!c.woken) { c.woken = true; Call(c, "Awake"); }
+					if(!c.woken) {
+						c.woken = true;
+						Call(c, "Awake");
+					}
 				}
 				foreach(Component c in all) {
-					if(!c.started) { c.started = true; Call(c, "Start"); }
+					if(!c.started) {
+						c.started = true;
+						Call(c, "Start");
+					}
 				}
-				foreach(Component c in all) Call(c, "FixedUpdate");
 				foreach(Component c in all) {
-					if(c is Rigidbody) ((Rigidbody)c).Step();
+					Call(c, "FixedUpdate");
 				}
-				foreach(Component c in all) Call(c, "Update");
+				foreach(Component c in all) {
+					if(c is Rigidbody) {
+						((Rigidbody)c).Step();
+					}
+				}
+				foreach(Component c in all) {
+					Call(c, "Update");
+				}
 			}
 		}
 
@@ -288,7 +305,9 @@ namespace UnityEngine {
 
 		internal static void Call(Component c, string method, params object[] args) {
 			MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-			if(m != null && c.gameObject.activeSelf) m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
+			if(m != null && c.gameObject.activeSelf) {
+				m.Invoke(c, BindingFlags.DoNotWrapExceptions, null, args, null);
+			}
 		}
 	}
 }
