@@ -30,7 +30,7 @@ public class BotHPBar : MonoBehaviour {
 		// Skipped while offscreen, so the bar only updates when visible.
 		if(rend.isVisible) {
 			// Example: 30 of 120 health gives 0.25, red width 0.25 and white 0.75.
-			percentage = (float)bot.healthCurrent / (float)bot.healthMax;
+			percentage = (float)bot.healthCurrent / bot.healthMax;
 		redBar.localScale = new Vector3(percentage, redBar.localScale.y, redBar.localScale.z);
 
 		whiteBar.localScale = new Vector3(1 - percentage, redBar.localScale.y, redBar.localScale.z);
