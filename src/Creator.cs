@@ -17,8 +17,8 @@ public class Creator : MonoBehaviour {
 	public Transform target;
 
 	GameController gc;
-	float tk;
-	float tkr;
+	float step;
+	float stepRot;
 
 	void Awake() {
 		// Hidden until an item is chosen; scale zero is used as the hidden state.
@@ -28,22 +28,22 @@ public class Creator : MonoBehaviour {
 		gc.btnCreator.transform.localScale = new Vector3(0,0,0);
 		fbGridSize = gc.fbGridSize;
 		// The snap step is two grid cells by default.
-		tk = fbGridSize * 2; 
-		tkr = 45;
+		step = fbGridSize * 2; 
+		stepRot = 45;
 	}
 
 	void UpdateObj(ItemType it, Transform tr, int k = 2) {
-		tk = fbGridSize * k;
+		step = fbGridSize * k;
 		// Yaw snaps to 45-degree steps, e.g. 100 degrees rounds to 90.
 		tr.rotation = Quaternion.Euler(0, 
-			Mathf.Round(plrtr.rotation.eulerAngles.y / tkr) * tkr
+			Mathf.Round(plrtr.rotation.eulerAngles.y / stepRot) * stepRot
 			, 0);
 
 		// Example: with step 2, x 3.2 rounds to 4.
 		tr.position = new Vector3(
-			Mathf.Round(target.position.x / tk) * tk, 
-			Mathf.Round(target.position.y / tk) * tk, 
-			Mathf.Round(target.position.z / tk) * tk);
+			Mathf.Round(target.position.x / step) * step, 
+			Mathf.Round(target.position.y / step) * step, 
+			Mathf.Round(target.position.z / step) * step);
 
 		switch(it) {
 			case ItemType.BFloor:	tr.localScale = new Vector3(2.72f, 2.72f, 2.72f); break;
@@ -86,7 +86,7 @@ public class Creator : MonoBehaviour {
 				tr.position += new Vector3(0, 0.2f , 0); 
 				// Stairs also turn a further 90 degrees.
 				tr.rotation = Quaternion.Euler(0, 
-					Mathf.Round(plrtr.rotation.eulerAngles.y / tkr) * tkr
+					Mathf.Round(plrtr.rotation.eulerAngles.y / stepRot) * stepRot
 					+ 90, 0);
 				break;
 			case ItemType.BTable:	
@@ -102,7 +102,7 @@ public class Creator : MonoBehaviour {
 
 	public void CreateObj() {
 		// The placed object turns 270 on x and 90 more on yaw than the preview.
-		obj.transform.rotation = Quaternion.Euler(270, Mathf.Round(plrtr.rotation.eulerAngles.y / tkr) * tkr + 90, 0);
+		obj.transform.rotation = Quaternion.Euler(270, Mathf.Round(plrtr.rotation.eulerAngles.y / stepRot) * stepRot + 90, 0);
 		obj.transform.position = transform.position;
 
 		transform.localScale = new Vector3(0,0,0);
