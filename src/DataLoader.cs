@@ -31,7 +31,7 @@ public class DataLoader : MonoBehaviour {
 				TextAsset data = Resources.Load("Data/CraftData") as TextAsset;
 				// One recipe per line: result name, then pairs of ingredient name and count,
 				// separated by tabs.
-				strLines = data.text.Split(new char[] {'\n'}, System.StringSplitOptions.RemoveEmptyEntries);
+				strLines = data.text.Split('\n', System.StringSplitOptions.RemoveEmptyEntries);
 				recipes = new CraftingRecipe[strLines.Length];
 				for(int i = 0; i < recipes.Length; i++) {
 					strLine = strLines[i].Split('\t');
